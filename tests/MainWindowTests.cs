@@ -80,6 +80,17 @@ namespace SubstitutionTool.Tests
         }
 
         [Fact]
+        public void PatternsWithNoLengthChosenUsesLengthOne()
+        {
+            OnWindow(window =>
+            {
+                Enter(window, "the cat the hat");
+                Press(window, "patternsButton");
+                Assert.StartsWith("t\t4\r\nh\t3\r\ne\t2\r\n", Read(window, "patternsBlock"));
+            });
+        }
+
+        [Fact]
         public void SwapExchangesTheTwoChosenLetters()
         {
             OnWindow(window =>
