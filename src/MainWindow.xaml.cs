@@ -30,20 +30,19 @@ namespace SubstitutionTool
         //Count the number of letters in the text
         private void letterCount()
         {
-            char[] buffer = new char[10000];
-            buffer = inputBox.Text.ToCharArray();
+            char[] buffer = inputBox.Text.ToCharArray();
             int[] score = new int[26];
 
             for (int runner = 0; runner < buffer.Length; runner++)
             {
                 try
                 {
-                    char current = (char)buffer[runner];
+                    char current = buffer[runner];
                     //Count of A:first letter(97)-97, B:98-97...
-                    double number = (int)current - 97;
-                    Console.WriteLine("letter place: " + Convert.ToInt32(number));
-                    score[Convert.ToInt32(number)] += 1;
-                    Console.WriteLine("running total: " + score[Convert.ToInt32(number)]);
+                    int number = current - 97;
+                    Console.WriteLine("letter place: " + number);
+                    score[number] += 1;
+                    Console.WriteLine("running total: " + score[number]);
                 }
                 catch { }
             }
@@ -60,7 +59,7 @@ namespace SubstitutionTool
                                  "J\t" + score[9] + "\r\n" +
                                  "K\t" + score[10] + "\r\n" +
                                  "L\t" + score[11] + "\r\n" +
-                                 "M\t" + score[12] + "";
+                                 "M\t" + score[12];
             resultsBlock2.Text = "N\t" + score[13] + "\r\n" +
                                  "O\t" + score[14] + "\r\n" +
                                  "P\t" + score[15] + "\r\n" +
