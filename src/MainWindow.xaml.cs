@@ -79,9 +79,7 @@ namespace SubstitutionTool
         //(e.g. hhh, heh, hi, ho)
         private void patternCount()
         {
-            //Assume a large-sized body of text
-            char[] textArray = new char[10000];
-            textArray = inputBox.Text.ToCharArray();
+            char[] textArray = inputBox.Text.ToCharArray();
 
             string foundPatterns = "";
             //throwaway - will be used to hold each pattern that the text is split into
