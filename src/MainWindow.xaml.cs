@@ -111,24 +111,24 @@ namespace SubstitutionTool
             }
 
             //Using a map to keep track of the match total
-            Dictionary<string, int> testPtrn = new Dictionary<string, int>();
+            Dictionary<string, int> ptrnTotals = new Dictionary<string, int>();
 
             foreach (string val in patterns.Values)
             {
-                if (testPtrn.ContainsKey(val))
+                if (ptrnTotals.ContainsKey(val))
                 {
-                    testPtrn[val] = testPtrn[val] + 1;
+                    ptrnTotals[val] = ptrnTotals[val] + 1;
                 }
                 else
                 {
-                    testPtrn[val] = 1;
+                    ptrnTotals[val] = 1;
                 }
             }
             //Each distinct pattern provides a value
             //And there's a record that corresponds with that pattern
             //So we can find the frequency for each pattern found
 
-            foreach (KeyValuePair<string, int> pair in testPtrn)
+            foreach (KeyValuePair<string, int> pair in ptrnTotals)
             {
                 if (pair.Value > 1)
                 {
