@@ -202,8 +202,7 @@ namespace SubstitutionTool
         //Swap lowercase letters
         private void Swap_Click(object sender, RoutedEventArgs e)
         {
-            string newtext = inputBox.Text;
-            string temp = newtext;
+            string temp = inputBox.Text;
 
             Console.WriteLine(oldChar1.SelectedValue);
             Console.WriteLine(newChar1.SelectedValue);
@@ -211,18 +210,15 @@ namespace SubstitutionTool
             char firstletter = Convert.ToChar(oldChar1.SelectedValue);
             char secondletter = Convert.ToChar(newChar1.SelectedValue);
 
-            char oldchar = firstletter;
-            char newchar = secondletter;
-
-            temp = temp.Replace(firstletter, Convert.ToChar("@"));
+            temp = temp.Replace(firstletter, '@');
 
             Console.WriteLine("old, @: " + temp);
 
-            temp = temp.Replace(secondletter, oldchar);
+            temp = temp.Replace(secondletter, firstletter);
 
             Console.WriteLine("new, temp: " + temp);
 
-            temp = temp.Replace(Convert.ToChar("@"), newchar);
+            temp = temp.Replace('@', secondletter);
 
             Console.WriteLine("@, holder: " + temp);
 
